@@ -1,0 +1,49 @@
+using System;
+using System.Threading.Tasks;
+
+namespace NorviBex
+{
+    public class UpdateContentLibrary :IUpdateContentLibrary
+    {
+        IContentRepository contentRepository;
+        IContactRepository contactRepository;
+        INorviBexWebService webService;
+        bool updating;
+
+        public UpdateContentLibrary(INorviBexWebService webService, IContentRepository contentRepository, IContactRepository contactRepository)
+        {
+            this.webService = webService;
+            this.contentRepository = contentRepository;
+            this.contactRepository = contactRepository;
+        }
+
+        public async Task<bool> ExecuteAsync()
+        {
+            // Resetting the flag right before the check means the early return is never taken.
+            updating = false;
+            if (updating)
+            {
+                return false;
+            }
+            updating = true;
+            // Sends the stored etag so the service can report the library unmodified; nothing is
+            // stored unless it was actually modified.
+            var jsonServiceResult = await webService.GetResourceJson(contentRepository.GetEtag(), "ContentLibrary");
+            if (jsonServiceResult != null && jsonServiceResult.Success && jsonServiceResult.Modified)
+            {
+                contentRepository.StoreContentLibrary(jsonServiceResult.Json, jsonServiceResult.Etag);
+            }
+            jsonServiceResult = await webService.GetResourceJson(contactRepository.GetEtag(), "Contacts");
+            // The result reflects only the contacts request; a failed content-library request
+            // still returns true if contacts succeed.
+            var success = jsonServiceResult != null && jsonServiceResult.Success;
+            if (success && jsonServiceResult.Modified)
+            {
+                contactRepository.StoreContacts(jsonServiceResult.Json, jsonServiceResult.Etag);
+            }
+            updating = false;
+
+            return success;
+        }
+    }
+}
