@@ -69,8 +69,8 @@ namespace NorviBex
         public MobileSessionViewModel GetNextSession()
         {
             // Only sessions starting after midnight today count; of these, the earliest that has
-            // ended or started no more than 30 minutes ago is returned.
-            return GetSessions().OrderBy(x => x.Start).FirstOrDefault(x => x.Start > DateTime.Today && ((x.End != null && x.End < DateTime.Now) || x.Start > DateTime.Now.AddMinutes(-30)));
+            // not ended yet, or without an end started no more than 30 minutes ago, is returned.
+            return GetSessions().OrderBy(x => x.Start).FirstOrDefault(x => x.Start > DateTime.Today && ((x.End != null && x.End > DateTime.Now) || (x.End == null && x.Start > DateTime.Now.AddMinutes(-30))));
         }
 
         public string GetEtag()

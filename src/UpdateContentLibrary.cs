@@ -19,8 +19,7 @@ namespace NorviBex
 
         public async Task<bool> ExecuteAsync()
         {
-            // Resetting the flag right before the check means the early return is never taken.
-            updating = false;
+            // A second call while one is running returns false at once.
             if (updating)
             {
                 return false;

@@ -1,0 +1,6 @@
+namespace NorviBex
+{
+    public abstract class GalleryHtmlBase : ContentHtmlBase
+    {
+    }
+}

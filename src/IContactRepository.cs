@@ -1,0 +1,9 @@
+namespace NorviBex
+{
+    public interface IContactRepository
+    {
+        string GetEtag();
+        void StoreContacts(string contactsJson, string etag);
+        Contact[] GetContacts();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NorviBex
+{
+    public interface ILoginService
+    {
+        Task<AuthenticationResult> ValidateLogin(string userName, string password);
+    }
+}

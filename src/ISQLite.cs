@@ -1,0 +1,9 @@
+using SQLite;
+
+namespace NorviBex
+{
+    public interface ISQLite
+    {
+        SQLiteConnection GetConnection();
+    }
+}

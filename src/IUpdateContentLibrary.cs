@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NorviBex
+{
+    public interface IUpdateContentLibrary
+    {
+        Task<bool> ExecuteAsync();
+    }
+}
