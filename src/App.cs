@@ -31,6 +31,8 @@ namespace NorviBex
                 ViewFactory.Register<MainPage, MainPageViewModel>();
                 ViewFactory.Register<LoginPage, LoginPageViewModel>();
                 ViewFactory.Register<SettingsPage, SettingsPageViewModel>();
+                ViewFactory.Register<VideoLibraryPage, VideoLibraryPageViewModel>();
+                ViewFactory.Register<ContentItemPage, ContentItemPageViewModel>();
             }
 
             MainPage = new NavigationPage(ViewFactory.CreatePage<MainPageViewModel>());

@@ -26,7 +26,7 @@ namespace NorviBex
             }
             else
             {
-                await mainPage.Navigation.PushAsync(ViewFactory.CreatePage<VideoLibraryPageViewModel>(x => x.Load(content.Children)));
+                await mainPage.Navigation.PushAsync(ViewFactory.CreatePage<VideoLibraryPageViewModel>(x => x.Load(content.Title, content.Children)));
             }
         }
     }

@@ -7,15 +7,17 @@ namespace NorviBex
     /// </summary>
     public class VideoLibraryPageViewModel : ContentNavigationViewModel
     {
+        public string Title { get; private set; }
         public ContentWithTitleViewModel[] Content { get; private set; }
 
         public VideoLibraryPageViewModel(IContentRepository contentRepository)
         {
-            Load(contentRepository.GetContent());
+            Load("Video Library", contentRepository.GetContent());
         }
 
-        public void Load(ContentWithTitle[] content)
+        public void Load(string title, ContentWithTitle[] content)
         {
+            Title = title;
             Content = content.Select(x => new ContentWithTitleViewModel { ContentItem = x }).ToArray();
         }
     }

@@ -2,9 +2,11 @@
 // app, runs what the platform would run on the main thread, keeps the keychain in memory, and shows
 // each page as text. Every tappable thing on a page gets a number; Do takes the lines a user types.
 using System.Collections.Concurrent;
+using System.Net;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using NorviBex;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -161,6 +163,23 @@ public class Phone : SynchronizationContext, IPlatformServices
                 {
                     Add(text, CellText(cell), _ => cell.Command?.Execute(cell.CommandParameter));
                 }
+            }
+        }
+        foreach (var webView in views.OfType<WebView>())
+        {
+            var html = Regex.Replace((webView.Source as HtmlWebViewSource)?.Html ?? "", @"<(head|script)\b.*?</\1>", "", RegexOptions.Singleline);
+            text.AppendLine(string.Join("\n", Regex.Split(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", "\n")), @"\s*\n\s*").Where(x => x != "")));
+            foreach (Match link in Regex.Matches(html, @"<a [^>]*href=""([^""]*)""[^>]*>(.*?)</a>"))
+            {
+                Add(text, "link: " + link.Groups[2].Value, _ =>
+                {
+                    var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, webView.Source, link.Groups[1].Value);
+                    webView.SendNavigating(navigating);
+                    if (!navigating.Cancel)
+                    {
+                        output.WriteLine("open: " + navigating.Url);
+                    }
+                });
             }
         }
         return text.ToString();
