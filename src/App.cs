@@ -33,6 +33,8 @@ namespace NorviBex
                 ViewFactory.Register<SettingsPage, SettingsPageViewModel>();
                 ViewFactory.Register<VideoLibraryPage, VideoLibraryPageViewModel>();
                 ViewFactory.Register<ContentItemPage, ContentItemPageViewModel>();
+                ViewFactory.Register<SchedulePage, SchedulePageViewModel>();
+                ViewFactory.Register<SessionPage, SessionViewModel>();
             }
 
             MainPage = new NavigationPage(ViewFactory.CreatePage<MainPageViewModel>());
