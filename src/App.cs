@@ -35,6 +35,7 @@ namespace NorviBex
                 ViewFactory.Register<ContentItemPage, ContentItemPageViewModel>();
                 ViewFactory.Register<SchedulePage, SchedulePageViewModel>();
                 ViewFactory.Register<SessionPage, SessionViewModel>();
+                ViewFactory.Register<VideoFeedbackPage, VideoFeedbackPageViewModel>();
             }
 
             MainPage = new NavigationPage(ViewFactory.CreatePage<MainPageViewModel>());

@@ -131,7 +131,7 @@ public class Phone : SynchronizationContext, IPlatformServices
         }
         foreach (var picker in views.OfType<Picker>())
         {
-            Add(text, picker.Title + ": " + picker.SelectedItem + " (" + string.Join(", ", picker.Items.Select((x, i) => (i + 1) + " " + x)) + ")",
+            Add(text, picker.Title + ": " + (picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex]) + " (" + string.Join(", ", picker.Items.Select((x, i) => (i + 1) + " " + x)) + ")",
                 typed => picker.SelectedIndex = int.Parse(typed) - 1);
         }
         foreach (var list in views.OfType<ListView>())
