@@ -27,12 +27,12 @@ namespace NorviBex
             updating = true;
             // Sends the stored etag so the service can report the library unmodified; nothing is
             // stored unless it was actually modified.
-            var jsonServiceResult = await webService.GetResourceJson(contentRepository.GetEtag(), "ContentLibrary");
+            var jsonServiceResult = await webService.GetResourceJson(contentRepository.GetEtag(), Constants.WebService.ContentLibraryResource);
             if (jsonServiceResult != null && jsonServiceResult.Success && jsonServiceResult.Modified)
             {
                 contentRepository.StoreContentLibrary(jsonServiceResult.Json, jsonServiceResult.Etag);
             }
-            jsonServiceResult = await webService.GetResourceJson(contactRepository.GetEtag(), "Contacts");
+            jsonServiceResult = await webService.GetResourceJson(contactRepository.GetEtag(), Constants.WebService.ContactsResource);
             // The result reflects only the contacts request; a failed content-library request
             // still returns true if contacts succeed.
             var success = jsonServiceResult != null && jsonServiceResult.Success;
