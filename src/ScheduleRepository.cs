@@ -75,29 +75,29 @@ namespace NorviBex
 
         public string GetEtag()
         {
-            var ScheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
+            var scheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
 
-            if (ScheduleStore == null)
+            if (scheduleStore == null)
             {
                 return null;
             }
 
-            return ScheduleStore.Etag;
+            return scheduleStore.Etag;
         }
 
         public void StoreSchedule(string scheduleJson, string etag)
         {
-            var ScheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
+            var scheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
 
-            if (ScheduleStore == null)
+            if (scheduleStore == null)
             {
-                ScheduleStore = new ScheduleStore();
+                scheduleStore = new ScheduleStore();
             }
 
-            ScheduleStore.Content = scheduleJson;
-            ScheduleStore.Etag = etag;
+            scheduleStore.Content = scheduleJson;
+            scheduleStore.Etag = etag;
 
-            localDb.SaveItem(ScheduleStore);
+            localDb.SaveItem(scheduleStore);
 
             model = null;
         }
@@ -112,9 +112,9 @@ namespace NorviBex
         {
             if (model == null)
             {
-                var ScheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
+                var scheduleStore = localDb.ReturnTable<ScheduleStore>().FirstOrDefault();
 
-                if (ScheduleStore == null || ScheduleStore.Content == null)
+                if (scheduleStore == null || scheduleStore.Content == null)
                 {
                     return new MobileSessionViewModel[] { };
                 }
@@ -123,14 +123,14 @@ namespace NorviBex
                 {
                     // The parse result is cached, so the stored JSON is parsed at most once until
                     // StoreSchedule runs.
-                    model = JsonConvert.DeserializeObject<MobileScheduleViewModel>(ScheduleStore.Content);
+                    model = JsonConvert.DeserializeObject<MobileScheduleViewModel>(scheduleStore.Content);
                 }
                 catch (Exception)
                 {
                     // JSON that cannot be parsed is cleared, so later calls return an empty list
                     // without trying to parse it again.
-                    ScheduleStore.Content = null;
-                    localDb.SaveItem(ScheduleStore);
+                    scheduleStore.Content = null;
+                    localDb.SaveItem(scheduleStore);
 
                     return new MobileSessionViewModel[] { };
                 }
