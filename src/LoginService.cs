@@ -6,12 +6,12 @@ namespace NorviBex
     public class LoginService : ILoginService
     {
         private IUserDetailsRepository userDetailsRepository;
-        private INorviBexWebService contentLibraryWebService;
+        private INorviBexWebService webService;
 
-        public LoginService(IUserDetailsRepository userDetailsRepository, INorviBexWebService contentLibraryWebService)
+        public LoginService(IUserDetailsRepository userDetailsRepository, INorviBexWebService webService)
         {
             this.userDetailsRepository = userDetailsRepository;
-            this.contentLibraryWebService = contentLibraryWebService;
+            this.webService = webService;
         }
 
         UserDetails GetUserDetails()
@@ -35,7 +35,7 @@ namespace NorviBex
             userDetailsRepository.Save(config);
             // The result of the web login is handed back unchanged; the stored details stay as
             // written even if it fails.
-            return contentLibraryWebService.Login(userName, password);
+            return webService.Login(userName, password);
         }
 
         public static string LoginChangedMessage = "LoginChanged";
