@@ -11,7 +11,7 @@ namespace NorviBex
 
         public const string AndroidApplicationName = "NorviBex";
         public const string ApplicationName = "NorviBex";
-        public const string LiveWebsite = ("https://www.cricket-coaching.example/");
+        public const string LiveWebsite = "https://www.cricket-coaching.example/";
         /// <summary>
         /// Built from LiveWebsite at compile time, so changing the site moves this URL too.
         /// </summary>
@@ -27,7 +27,7 @@ namespace NorviBex
             /// Relative image and video paths in the content library are appended to this
             /// directory.
             /// </summary>
-            public const string LiveContentDirectory = ("https://www.cricket-coaching.example/Admin/");
+            public const string LiveContentDirectory = "https://www.cricket-coaching.example/Admin/";
             public const string CookieName = ".CoachManagement.Web";
             public const string ContentLibraryResource = "ContentLibrary";
             public const string ScheduleResource = "Schedule";
@@ -35,7 +35,7 @@ namespace NorviBex
             /// <summary>
             /// Built on LiveWebsite, so the API moves with the site host.
             /// </summary>
-            public const string LiveUrl = (LiveWebsite + "MobileApi/");
+            public const string LiveUrl = LiveWebsite + "MobileApi/";
         }
     }
 }
