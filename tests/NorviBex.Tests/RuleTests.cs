@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xunit;
 
 /// <summary>
-/// The rules under the jobs, on the repositories that the app joins up.
+/// The rules that the pages rest on, on the repositories that the app joins up.
 /// </summary>
 public class RuleTests
 {
